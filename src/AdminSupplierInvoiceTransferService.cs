@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using AdkNet4Wrapper.Api;
+using AdkNet4Wrapper;
 using VismaSevera.Connector.Severa3;
+using Severa3Api = VismaSevera.Connector.Severa3.Severa3Api;
 
 namespace DorvoTix
 {

@@ -1,5 +1,5 @@
 using System;
-using AdkNet4Wrapper.Api;
+using AdkNet4Wrapper;
 using DorvoTix.Services;
 using VismaSevera.Connector.Severa3;
 
@@ -49,7 +49,7 @@ namespace DorvoTix
         {
             try
             {
-                AdminTable adminProject = new AdminTable(AdminRegisterId.Project);
+                AdminTable adminProject = new AdminTable((int)AdminRegisterId.Project);
                 // The case number is set as the search key before Find2, and the row found is
                 // compared back against it because the find may return a row that does not match
                 // exactly.

@@ -1,4 +1,4 @@
-using AdkNet4Wrapper.Api;
+using AdkNet4Wrapper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -95,13 +95,13 @@ namespace DorvoTix.Controls
         {
             int i = 0;
             ((MainForm)ParentForm).UpdateProgress(i);
-            var kTab = new AdminTable((int)CompanyConnector.Table.eTable.ktkund);
+            var kTab = new AdminTable((int)AdkTable.Customer);
             var existingAccounts = new List<SeveraAccount>();
             foreach (DataGridViewRow dataGridViewRow in dataGridViewCustomers.SelectedRows)
             {
                 var row = (SeveraAccount)dataGridViewRow.DataBoundItem;
                 kTab.SetSortOrder(ADK_SORT_ORDER.ADK_SORT_BY_NUMBER);
-                kTab.SetStr((int)Ktkund.eKtkund_Fields.KTKUND_NR, row.Number.ToString());
+                kTab.SetStr((int)AdkCustomer.CustomerNumber, row.Number.ToString());
                 if (kTab.Find2())
                 {
                     existingAccounts.Add(row);
@@ -127,14 +127,14 @@ namespace DorvoTix.Controls
                         else if (!excludeAllExisting)
                         {
                             kTab.SetSortOrder(ADK_SORT_ORDER.ADK_SORT_BY_NUMBER);
-                            kTab.SetStr((int)Ktkund.eKtkund_Fields.KTKUND_NR, row.Number.ToString());
+                            kTab.SetStr((int)AdkCustomer.CustomerNumber, row.Number.ToString());
                             // This second lookup positions the table on the existing customer so
                             // its current name can be read into the dialog text.
                             kTab.Find();
 
                             var dialog = new CustomControls.TaskDialog.TaskDialog();
                             dialog.WindowTitle = "Överför kunder";
-                            dialog.MainInstruction = $"Kunden {row.Name} finns redan i Visma Administration med namnet {kTab.GetStr((int)Ktkund.eKtkund_Fields.KTKUND_NAMN1)}";
+                            dialog.MainInstruction = $"Kunden {row.Name} finns redan i Visma Administration med namnet {kTab.GetStr((int)AdkCustomer.Name)}";
                             dialog.UseCommandLinks = true;
                             CustomControls.TaskDialog.TaskDialogButton updateButton = new CustomControls.TaskDialog.TaskDialogButton(101, "Uppdatera\nUppdatera den befintliga kunden i Visma Administration med nya uppgifter från Visma Severa.");
                             CustomControls.TaskDialog.TaskDialogButton excludeButton = new CustomControls.TaskDialog.TaskDialogButton(102, "Exkludera\nFör inte över denna kund. Den befintliga kunden i Visma Administration förblir oförändrad.");
@@ -150,7 +150,7 @@ namespace DorvoTix.Controls
                             }
 
                             bool verificationFlagChecked = false;
-                            int res = dialog.Show(this, out verificationFlagChecked);
+                            int res = dialog.Show(this, ref verificationFlagChecked);
                             // Cancel leaves the transfer at once. Rows already handled keep their
                             // status, and the remaining rows stay selected. The last-transfer date
                             // is not saved.

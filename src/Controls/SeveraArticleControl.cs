@@ -223,7 +223,7 @@ namespace DorvoTix.Controls
                         string unitCode = selectedArticle.ArticleUnitCode;
                         SeveraArticleTransferService.TransferOutput transferOutput = SeveraArticleTransferService.Transfer(selectedArticle);
                         selectedArticle.ArticleUnitCode = unitCode;
-                        selectedArticle.TransferMessage = (transferOutput == SeveraArticleTransferService.TransferOutput.Create) ?
+                        selectedArticle.TransferMessage = (transferOutput == SeveraArticleTransferService.TransferOutput.Inserted) ?
                                                             $"Överförd till Administration" :
                                                             $"Uppdaterad i Administration";
                         selectedArticle.TransferStatus = TransferStatus.Success;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DorvoTix.Services;
 using DorvoTix.Settings;
-using GalbemexSevera.Connector.Severa3;
+using VismaSevera.Connector.Severa3;
 
 namespace DorvoTix.Controls
 {
@@ -110,7 +110,7 @@ namespace DorvoTix.Controls
                     severaCase.TransferStatus = TransferStatus.Success;
                     switch (transferOutput)
                     {
-                        case SeveraCaseTransferService.TransferOutput.Created:
+                        case SeveraCaseTransferService.TransferOutput.Inserted:
                             severaCase.TransferMessage = "Lades till i Administration";
                             break;
                         case SeveraCaseTransferService.TransferOutput.Updated:

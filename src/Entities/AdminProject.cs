@@ -1,4 +1,4 @@
-using AdkNet4Wrapper.Api;
+using AdkNet4Wrapper;
 
 namespace DorvoTix.Entities
 {
@@ -20,8 +20,8 @@ namespace DorvoTix.Entities
         public void LoadNext(AdminTable dbProjekt)
         {
             Entity = dbProjekt;
-            Name = dbProjekt.GetStr((int)AdkProject.Name);
-            Number = dbProjekt.GetStr((int)AdkProject.ProjectNumber);
+            Name = dbProjekt.GetStr((int)AdminProjectCol.ProjectName);
+            Number = dbProjekt.GetStr((int)AdminProjectCol.ProjectId);
         }
     }
 }

@@ -1,4 +1,4 @@
-using AdkNet4Wrapper.Api;
+using AdkNet4Wrapper;
 
 namespace DorvoTix.Services
 {

@@ -1,4 +1,4 @@
-using AdkNet4Wrapper.Api;
+using AdkNet4Wrapper;
 using DorvoTix.Entities;
 
 namespace DorvoTix.Services
@@ -12,8 +12,8 @@ namespace DorvoTix.Services
         public AdminProject GetByNumber(long? number)
         {
             AdminProject adminProject = null;
-            var dbProject = new AdminTable((int)AdkTable.Project);
-            dbProject.SetStr((int)AdkProject.ProjectNumber, number.ToString());
+            var dbProject = new AdminTable((int)AdminRegisterId.Project);
+            dbProject.SetStr((int)AdminProjectCol.ProjectId, number.ToString());
             if (dbProject.Find2())
             {
                 adminProject = new AdminProject(dbProject);

@@ -1,4 +1,4 @@
-using AdkNet4Wrapper.Api;
+using AdkNet4Wrapper;
 using System;
 using System.Linq;
 using DorvoTix.Entities;

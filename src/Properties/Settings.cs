@@ -1,0 +1,100 @@
+using System;
+using System.Configuration;
+
+namespace DorvoTix.Properties
+{
+    /// <summary>
+    /// The user's settings; SettingsUtility finds the dates by name among PropertyValues.
+    /// </summary>
+    internal sealed class Settings : ApplicationSettingsBase
+    {
+        public static Settings Default { get; } = (Settings)Synchronized(new Settings());
+
+        /// <summary>
+        /// The accounting company's data file that the program opens at start.
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("stubs/example/company.xml")]
+        public string CompanyFile
+        {
+            get { return (string)this[nameof(CompanyFile)]; }
+            set { this[nameof(CompanyFile)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("stubs/example/severa.xml")]
+        public string SeveraAPIUrl
+        {
+            get { return (string)this[nameof(SeveraAPIUrl)]; }
+            set { this[nameof(SeveraAPIUrl)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public string SeveraAPIKey
+        {
+            get { return (string)this[nameof(SeveraAPIKey)]; }
+            set { this[nameof(SeveraAPIKey)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public string DefaultProductCode
+        {
+            get { return (string)this[nameof(DefaultProductCode)]; }
+            set { this[nameof(DefaultProductCode)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("True")]
+        public bool TransferOnlyAccountFromWon
+        {
+            get { return (bool)this[nameof(TransferOnlyAccountFromWon)]; }
+            set { this[nameof(TransferOnlyAccountFromWon)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("True")]
+        public bool TransferOnlyCaseFromWon
+        {
+            get { return (bool)this[nameof(TransferOnlyCaseFromWon)]; }
+            set { this[nameof(TransferOnlyCaseFromWon)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public string LastInvoiceStatusForPaid
+        {
+            get { return (string)this[nameof(LastInvoiceStatusForPaid)]; }
+            set { this[nameof(LastInvoiceStatusForPaid)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0001-01-01")]
+        public DateTime LastAccountTransferDateToAdmin
+        {
+            get { return (DateTime)this[nameof(LastAccountTransferDateToAdmin)]; }
+            set { this[nameof(LastAccountTransferDateToAdmin)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0001-01-01")]
+        public DateTime LastAccountTransferDateToSevera
+        {
+            get { return (DateTime)this[nameof(LastAccountTransferDateToSevera)]; }
+            set { this[nameof(LastAccountTransferDateToSevera)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0001-01-01")]
+        public DateTime LastCaseTransferDateToAdmin
+        {
+            get { return (DateTime)this[nameof(LastCaseTransferDateToAdmin)]; }
+            set { this[nameof(LastCaseTransferDateToAdmin)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0001-01-01")]
+        public DateTime LastArticleTransferDateToAdmin
+        {
+            get { return (DateTime)this[nameof(LastArticleTransferDateToAdmin)]; }
+            set { this[nameof(LastArticleTransferDateToAdmin)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0001-01-01")]
+        public DateTime LastPaymentLogTransferDateToSevera
+        {
+            get { return (DateTime)this[nameof(LastPaymentLogTransferDateToSevera)]; }
+            set { this[nameof(LastPaymentLogTransferDateToSevera)] = value; }
+        }
+    }
+}
