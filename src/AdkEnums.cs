@@ -57,8 +57,6 @@ namespace DorvoTix
         PaymentDate = 4,
         VoucherType = 5,
         VoucherTypeDescription = 6,
-        TotalVat = 7,
-        IsInvoiceReminded = 8,
         CreatedOn = 9,
         RemainingInHomeCurrency = 10,
         Cancelled = 11

@@ -42,10 +42,8 @@ namespace DorvoTix.Entities
             LastPaymentDate = dbInvoice.GetDate((int)AdkInvoice.PaymentDate);
             AdminInvoiceTypeAbbr = dbInvoice.GetStr((int)AdkInvoice.VoucherType);
             AdminInvoiceTypeFull = dbInvoice.GetStr((int)AdkInvoice.VoucherTypeDescription);
-            // TotalInHomeCurrency is read from the TotalVat field.
-            TotalInHomeCurrency = dbInvoice.GetDouble((int)AdkInvoice.TotalVat);
-            // Cancelled is read from the IsInvoiceReminded field.
-            Cancelled = dbInvoice.GetBool((int)AdkInvoice.IsInvoiceReminded);
+            TotalInHomeCurrency = dbInvoice.GetDouble((int)AdkInvoice.RemainingInHomeCurrency);
+            Cancelled = dbInvoice.GetBool((int)AdkInvoice.Cancelled);
         }
     }
 }

@@ -48,10 +48,8 @@ namespace DorvoTix.Services
                 {
                     SetCustomerProperties(account.Entity, company, mainAddress, teamworkAccount.Entity);
                     teamworkAccount.Entity.Update();
-                    // On update, an existing delivery address is matched by comparing its Address1
-                    // with the full Severa address line. Address1 holds only the first parsed
-                    // part, so a line that splits into two parts never matches and gets added
-                    // again.
+                    // On update, an existing delivery address is matched by comparing its two
+                    // address lines, merged, with the full Severa address line.
                     foreach (var a in addresses.Where(a => a.GUID != company.HeadOfficeAddressGUID))
                     {
                         var dbDeliveryAddress = new AdminTable((int)AdkTable.DeliveryAddress);
@@ -63,7 +61,7 @@ namespace DorvoTix.Services
                         // after the customer's own can also be compared.
                         while (find)
                         {
-                            var address1and2 = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Address1);
+                            var address1and2 = AddressUtility.MergeAddresslines(dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Address1), dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Address2));
                             if (address1and2 == a.Addressline)
                             {
                                 SetDeliveryAddressProperties(a, account.Number.ToString(), account.Name, dbDeliveryAddress);
