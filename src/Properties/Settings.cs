@@ -41,6 +41,26 @@ namespace DorvoTix.Properties
             set { this[nameof(DefaultProductCode)] = value; }
         }
 
+        /// <summary>
+        /// The percentage of a supplier invoice row's price that its item in Severa is priced at.
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("100")]
+        public int CostPercentage
+        {
+            get { return (int)this[nameof(CostPercentage)]; }
+            set { this[nameof(CostPercentage)] = value; }
+        }
+
+        /// <summary>
+        /// Cost accounts, comma-separated, whose supplier invoice rows are not sent to Severa.
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("")]
+        public string BlockedCostAccounts
+        {
+            get { return (string)this[nameof(BlockedCostAccounts)]; }
+            set { this[nameof(BlockedCostAccounts)] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool TransferOnlyAccountFromWon
         {
