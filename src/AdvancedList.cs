@@ -121,6 +121,10 @@ namespace DorvoTix
             }
         }
 
+        /// <summary>
+        /// Only "no filter" is accepted: a BindingSource under Mono sets its own empty filter on
+        /// every list it is given.
+        /// </summary>
         string IBindingListView.Filter
         {
             get
@@ -129,7 +133,8 @@ namespace DorvoTix
             }
             set
             {
-                throw new NotSupportedException();
+                if (!string.IsNullOrEmpty(value))
+                    throw new NotSupportedException();
             }
         }
 
