@@ -104,6 +104,13 @@ namespace DorvoTix.Properties
         }
 
         [UserScopedSetting, DefaultSettingValue("0001-01-01")]
+        public DateTime LastSupplierInvoiceTransferDateToSevera
+        {
+            get { return (DateTime)this[nameof(LastSupplierInvoiceTransferDateToSevera)]; }
+            set { this[nameof(LastSupplierInvoiceTransferDateToSevera)] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0001-01-01")]
         public DateTime LastArticleTransferDateToAdmin
         {
             get { return (DateTime)this[nameof(LastArticleTransferDateToAdmin)]; }
