@@ -42,14 +42,15 @@ namespace DorvoTix.Tests
         }
 
         /// <summary>
-        /// A record of the accounting file: "field=value" pairs.
+        /// A record of the accounting file: "field=value" pairs; a value may be rows, made by Rec.
         /// </summary>
         protected static string Rec(params string[] fields)
         {
             return "<record>" + string.Concat(fields.Select(f =>
             {
                 int i = f.IndexOf('=');
-                return $"<f id=\"{f.Substring(0, i)}\">{SecurityElement.Escape(f.Substring(i + 1))}</f>";
+                string value = f.Substring(i + 1);
+                return $"<f id=\"{f.Substring(0, i)}\">{(value.StartsWith("<record>") ? value : SecurityElement.Escape(value))}</f>";
             })) + "</record>";
         }
 
