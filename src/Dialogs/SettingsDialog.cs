@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -13,6 +14,10 @@ namespace DorvoTix.Dialogs
     internal class SettingsDialog : Form
     {
         private readonly SettingsDataSet _SettingsDataSet;
+        /// <summary>
+        /// Each mapping is edited in a grid of its own and written back to its table on OK.
+        /// </summary>
+        private readonly Dictionary<DataGridView, DataTable> _Mappings = new Dictionary<DataGridView, DataTable>();
         private TextBox textBoxSeveraAPIUrl;
         private TextBox textBoxSeveraAPIKey;
         private TextBox textBoxDefaultProductCode;
@@ -43,17 +48,20 @@ namespace DorvoTix.Dialogs
             settings.BlockedCostAccounts = textBoxBlockedCostAccounts.Text;
             settings.Save();
 
-            // The screens share this data set, so the mappings take effect at once.
-            _SettingsDataSet.AcceptChanges();
+            // The screens share this data set, so the mappings take effect at once; a row with
+            // neither code is left out.
+            foreach (var mapping in _Mappings)
+            {
+                mapping.Value.Clear();
+                foreach (DataGridViewRow row in mapping.Key.Rows)
+                {
+                    var severa = row.Cells[0].Value as string;
+                    var admin = row.Cells[1].Value as string;
+                    if (!row.IsNewRow && !(string.IsNullOrEmpty(severa) && string.IsNullOrEmpty(admin)))
+                        mapping.Value.Rows.Add(severa, admin);
+                }
+            }
             _SettingsDataSet.Save();
-        }
-
-        protected override void OnFormClosed(FormClosedEventArgs e)
-        {
-            // Cancel, or closing the window, drops what was edited in the mappings.
-            if (DialogResult != DialogResult.OK)
-                _SettingsDataSet.RejectChanges();
-            base.OnFormClosed(e);
         }
 
         private void AddField(string label, Control field, int row)
@@ -70,9 +78,15 @@ namespace DorvoTix.Dialogs
             {
                 Name = "dataGridView" + table.TableName,
                 Dock = DockStyle.Fill,
-                DataSource = table,
                 AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
             };
+            grid.Columns.Add("Severa", "Severa");
+            grid.Columns.Add("Admin", "Admin");
+            foreach (DataRow row in table.Rows)
+            {
+                grid.Rows.Add(row["Severa"] as string, row["Admin"] as string);
+            }
+            _Mappings.Add(grid, table);
             var page = new TabPage(text);
             page.Controls.Add(grid);
             tabControlMappings.TabPages.Add(page);

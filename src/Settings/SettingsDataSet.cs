@@ -40,8 +40,6 @@ namespace DorvoTix.Settings
         {
             if (File.Exists(FilePath))
                 ReadXml(FilePath);
-            // What is read counts as unchanged, so the settings dialog's Cancel returns to it.
-            AcceptChanges();
         }
 
         public void Save()
