@@ -11,6 +11,19 @@ namespace DorvoTix.Properties
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
         /// <summary>
+        /// Mono writes a setting that still holds its default as an empty value, which reads back
+        /// as empty; giving each setting its own value again first saves it as it is.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsPropertyValue value in PropertyValues)
+            {
+                value.PropertyValue = value.PropertyValue;
+            }
+            base.Save();
+        }
+
+        /// <summary>
         /// The accounting company's data file that the program opens at start.
         /// </summary>
         [UserScopedSetting, DefaultSettingValue("stubs/example/company.xml")]
