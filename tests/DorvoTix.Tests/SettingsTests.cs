@@ -29,25 +29,28 @@ namespace DorvoTix.Tests
         {
             Company();
             Severa("");
-            var form = Screen<AdminCustomerControl>();
+            // The program's start reads the company file setting.
+            Assert.Equal("stubs/example/company.xml", Properties.Settings.Default.CompanyFile);
+            Screen<AdminCustomerControl>();
             Answer(Form.settingsDataSet, "buttonOk", dialog =>
             {
                 Find<TextBox>(dialog, "textBoxSeveraAPIUrl").Text = "file:/data/severa.xml";
                 Find<TextBox>(dialog, "textBoxSeveraAPIKey").Text = "nyckel";
                 Find<TextBox>(dialog, "textBoxDefaultProductCode").Text = "KOST";
                 Find<TextBox>(dialog, "textBoxBlockedCostAccounts").Text = "2640, 2641";
-                Form.settingsDataSet.TermOfPaymentMapping.Rows.Add("30", "30 dagar");
-                Form.settingsDataSet.LanguageMapping.Rows.Add("en-GB", "EN");
-                Form.settingsDataSet.MeasurementUnitMapping.Rows.Add("h", "tim");
+                Find<DataGridView>(dialog, "dataGridViewTermOfPaymentMapping").Rows.Add("30", "30 dagar");
+                Find<DataGridView>(dialog, "dataGridViewLanguageMapping").Rows.Add("en-GB", "EN");
+                Find<DataGridView>(dialog, "dataGridViewMeasurementUnitMapping").Rows.Add("h", "tim");
             });
             Answer(Form.settingsDataSet, "buttonCancel", dialog =>
             {
                 Find<TextBox>(dialog, "textBoxDefaultProductCode").Text = "ANNAN";
-                Form.settingsDataSet.LanguageMapping.Rows.Add("sv-SE", "SV");
+                Find<DataGridView>(dialog, "dataGridViewLanguageMapping").Rows.Add("sv-SE", "SV");
             });
             SettingsUtility.SaveSetting(SettingsUtility.SettingsType.LastCaseTransferDateToAdmin, new DateTime(2026, 12, 3, 10, 0, 0));
 
-            // A restart reads them again.
+            // They take effect at once, and a restart reads them again.
+            Assert.Equal("tim", Form.settingsDataSet.MeasurementUnitMapping.Single().Admin);
             Properties.Settings.Default.Reload();
             var mappings = new SettingsDataSet();
             mappings.Load();
@@ -55,6 +58,7 @@ namespace DorvoTix.Tests
             Assert.Equal("nyckel", Properties.Settings.Default.SeveraAPIKey);
             Assert.Equal("KOST", Properties.Settings.Default.DefaultProductCode);
             Assert.Equal("2640, 2641", Properties.Settings.Default.BlockedCostAccounts);
+            Assert.Equal("stubs/example/company.xml", Properties.Settings.Default.CompanyFile);
             Assert.Equal("30 dagar", mappings.TermOfPaymentMapping.Single(m => m.Severa == "30").Admin);
             Assert.Equal(new[] { "EN" }, mappings.LanguageMapping.Select(m => m.Admin));
             Assert.Equal("tim", mappings.MeasurementUnitMapping.Single().Admin);
