@@ -185,6 +185,7 @@ namespace DorvoTix.Controls
             this.dateTimePickerFrom.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.dateTimePickerFrom.Location = new Point(340, 7);
             this.dateTimePickerFrom.Name = "dateTimePickerFrom";
+            this.dateTimePickerFrom.Format = DateTimePickerFormat.Short;
             this.dateTimePickerFrom.Size = new Size(170, 20);
             this.label3.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.label3.AutoSize = true;
@@ -194,6 +195,7 @@ namespace DorvoTix.Controls
             this.dateTimePickerTo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.dateTimePickerTo.Location = new Point(550, 7);
             this.dateTimePickerTo.Name = "dateTimePickerTo";
+            this.dateTimePickerTo.Format = DateTimePickerFormat.Short;
             this.dateTimePickerTo.Size = new Size(170, 20);
             // 
             // buttonRetrieveSupplierInvoices

@@ -64,7 +64,7 @@ namespace DorvoTix.Controls
             MaximizeBox = false;
             MinimizeBox = false;
             Name = "TransferInvoice";
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             Text = "Överför betalningar";
         }
     }
