@@ -32,6 +32,7 @@ namespace DorvoTix.Tests
             // The program's start reads the company file setting.
             Assert.Equal("stubs/example/company.xml", Properties.Settings.Default.CompanyFile);
             Screen<AdminCustomerControl>();
+            SettingsUtility.SaveSetting(SettingsUtility.SettingsType.LastCaseTransferDateToAdmin, new DateTime(2026, 12, 3, 10, 0, 0));
             Answer(Form.settingsDataSet, "buttonOk", dialog =>
             {
                 Find<TextBox>(dialog, "textBoxSeveraAPIUrl").Text = "file:/data/severa.xml";
@@ -47,7 +48,6 @@ namespace DorvoTix.Tests
                 Find<TextBox>(dialog, "textBoxDefaultProductCode").Text = "ANNAN";
                 Find<DataGridView>(dialog, "dataGridViewLanguageMapping").Rows.Add("sv-SE", "SV");
             });
-            SettingsUtility.SaveSetting(SettingsUtility.SettingsType.LastCaseTransferDateToAdmin, new DateTime(2026, 12, 3, 10, 0, 0));
 
             // They take effect at once, and a restart reads them again.
             Assert.Equal("tim", Form.settingsDataSet.MeasurementUnitMapping.Single().Admin);
