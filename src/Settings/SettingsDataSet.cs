@@ -89,13 +89,11 @@ namespace DorvoTix.Settings
             public string Severa
             {
                 get { return IsSeveraNull() ? null : (string)this["Severa"]; }
-                set { this["Severa"] = value; }
             }
 
             public string Admin
             {
                 get { return IsNull("Admin") ? null : (string)this["Admin"]; }
-                set { this["Admin"] = value; }
             }
 
             public bool IsSeveraNull()
