@@ -115,9 +115,8 @@ namespace DorvoTix
             int transferCount = 0;
             ((MainForm)ParentForm).UpdateProgress(transferCount);
 
-            // Collected before any transfer so the dialog can tell how many conflicts remain; the
-            // lookup parses the number with long.Parse, so a non-numeric number throws here,
-            // outside the per-customer try block, and ends the click handler.
+            // Collected before any transfer so the dialog can tell how many conflicts remain; a
+            // non-numeric number is no conflict and fails that customer alone below.
             List<AdminCustomer> customersSelectedForTransferWithSameNummerInSevera = new List<AdminCustomer>();
 
             // calculate customers with same number in Severa and customer selected to transfer
@@ -127,7 +126,7 @@ namespace DorvoTix
                 AdminCustomer SourceCustomer = (AdminCustomer)row.DataBoundItem;
 
                 // check if target customer
-                if (SourceCustomer.CanTransfer && _Client.GetAccountByNumber(long.Parse(SourceCustomer.Number)) != null)
+                if (SourceCustomer.CanTransfer && long.TryParse(SourceCustomer.Number, out long number) && _Client.GetAccountByNumber(number) != null)
                     customersSelectedForTransferWithSameNummerInSevera.Add(SourceCustomer);
             }
 
@@ -152,8 +151,7 @@ namespace DorvoTix
                         Account existingClientWithSameNameInSevera = _Client.GetAccountByName(SourceCustomer.Name);
 
                         // A name match with a different number fails this customer before any
-                        // write, because the update path below finds the account by name and would
-                        // otherwise change the wrong account.
+                        // write.
                         if (existingClientWithSameNameInSevera != null)
                         {
                             // client name exists in Severa, check if it has the same number (this can occur because something has failed when updating the transfer status)
@@ -185,7 +183,7 @@ namespace DorvoTix
                                     TaskDialog dialog = new TaskDialog();
                                     dialog.WindowTitle = "Överför kunder";
                                     dialog.MainInstruction =
-                                        "Kunden " + existingClientWithSameNameInSevera.Name +
+                                        "Kunden " + SourceCustomer.Name +
                                         " finns redan i Visma Severa med nummer " + SourceCustomer.Number;
 
 
@@ -285,20 +283,19 @@ namespace DorvoTix
         }
 
         /// <summary>
-        /// Looks the account up by name rather than number; the caller has already ensured that a
-        /// name match carries the same number. Writes go in order: account, delivery addresses, the
+        /// Looks the account up by number. Writes go in order: account, delivery addresses, the
         /// customer address, then contacts with their addresses.
         /// </summary>
         private void UpdateAccountInSevera(AdminCustomer customer)
         {
             // get current severa account and update
-            Account severaAccount = _Client.GetAccountByName(customer.Name);
+            Account severaAccount = _Client.GetAccountByNumber(long.Parse(customer.Number));
             Company severaCompany = _Client.GetCompanyByGuid(severaAccount.CompanyGUID);
             MapToAccount(customer, severaAccount, severaCompany);
             _Client.UpdateAccount(severaAccount, severaCompany);
 
             // get addresses and update
-            Address[] existingSeveraAddresses = _Client.GetAddressesByAccountGuid(severaAccount.GUID);
+            List<Address> existingSeveraAddresses = _Client.GetAddressesByAccountGuid(severaAccount.GUID).ToList();
 
             // get contact and update
             Contact[] existingSeveraContacts = _Client.GetContactsByAccountGuid(severaAccount.GUID);
@@ -309,7 +306,7 @@ namespace DorvoTix
             foreach (AdminDeliveryAddress deliveryAddress in adminDeliveryAddresses)
             {
                 // update or add customer delivery addresses
-                UpdateOrAddAddress(deliveryAddress, existingSeveraAddresses.ToList(), severaAccount);
+                UpdateOrAddAddress(deliveryAddress, existingSeveraAddresses, severaAccount);
             }
             //END ROW ADDDRESS
 
@@ -341,6 +338,7 @@ namespace DorvoTix
                     Address address = new Address();
                     MapToAddress(AdminContact, severaAccount.CompanyGUID, address);
                     ContactAddress = _Client.AddNewAddress(address);
+                    existingSeveraAddresses.Add(ContactAddress);
                 }
 
                 // try to get contact with the same name
@@ -391,7 +389,7 @@ namespace DorvoTix
         }
 
 
-        private void UpdateOrAddAddress(AdminCustomer customer, Address[] existingSeveraAddresses, Account account)
+        private void UpdateOrAddAddress(AdminCustomer customer, List<Address> existingSeveraAddresses, Account account)
         {
             // merge addresslines
             string concatinatedLine = AddressUtility.MergeAddresslines(customer.AddressLine, customer.AddressLine2);
@@ -409,6 +407,7 @@ namespace DorvoTix
                 Address address = new Address();
                 MapToAddress(customer, account.CompanyGUID, address);
                 _Client.AddNewAddress(address);
+                existingSeveraAddresses.Add(address);
             }
         }
 

@@ -75,10 +75,40 @@ namespace DorvoTix.Tests
             Assert.Equal(TransferStatus.Failed, rows[1].TransferStatus);
             Assert.Equal("En kund med namnet Ekdahl & Söner AB finns redan i Visma Severa.", rows[1].TransferMessage);
 
-            // A number that is not numeric ends the whole run before anything is sent.
-            Select<AdminCustomer>(form, "dataGridViewAdminCustomers", c => c.Number == "10A5");
-            Assert.Throws<FormatException>(() => Find<Button>(form, "buttonTransferCustomersToSevera").PerformClick());
+            // A number that is not numeric fails that customer alone, before anything is sent.
+            var letters = Select<AdminCustomer>(form, "dataGridViewAdminCustomers", c => c.Number == "10A5").Single();
+            Click(form, "buttonTransferCustomersToSevera");
+            Assert.Equal(TransferStatus.Failed, letters.TransferStatus);
+            Assert.Equal("Can't transfer customers with non-numeric customer numbers", letters.TransferMessage);
             Assert.Null(client.GetAccountByName("Bokstav AB"));
+        }
+
+        [Fact]
+        public void AccountWithTheSameNumberUnderAnotherNameIsUpdatedWhenTheUserSaysSo()
+        {
+            Company(Table(AdkTable.Customer, Rec("0=1001", "1=Nordljus Bygg AB", "2=Storgatan 1", Changed)));
+            var client = Severa("<Accounts><Account><GUID>a1</GUID><CompanyGUID>c1</CompanyGUID><Name>Nordljus Bygg</Name><Number>1001</Number></Account></Accounts>" +
+                "<Companies><Company><GUID>c1</GUID></Company></Companies>");
+            var form = Retrieve();
+            var customer = Select<AdminCustomer>(form, "dataGridViewAdminCustomers", c => true).Single();
+            string question = null;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                // Answers the question with Uppdatera as soon as it opens.
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.ContainsKey("button101"));
+                    question = dialog?.Controls["labelMainInstruction"].Text ?? question;
+                    (dialog?.Controls["button101"] as Button)?.PerformClick();
+                };
+                timer.Start();
+                Click(form, "buttonTransferCustomersToSevera");
+            }
+
+            Assert.Equal("Kunden Nordljus Bygg AB finns redan i Visma Severa med nummer 1001", question);
+            Assert.Equal("Uppdaterad i Severa", customer.TransferMessage);
+            Assert.Equal("Nordljus Bygg AB", client.GetAccountByNumber(1001).Name);
+            Assert.Contains(client.GetAddressesByAccountGuid("a1"), a => a.Addressline == "Storgatan 1");
         }
     }
 }
