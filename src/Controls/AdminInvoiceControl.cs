@@ -113,7 +113,7 @@ namespace DorvoTix.Controls
 
         private void ButtonTransferToSeveraClick(object sender, EventArgs e)
         {
-            var transferInvoiceForm = new TransferInvoice(_Client, true);
+            using var transferInvoiceForm = new TransferInvoice(_Client, true);
             // The dialog decides both whether to change status and which new status to send.
             if (transferInvoiceForm.ShowDialog() == DialogResult.Cancel)
                 return;
@@ -129,13 +129,13 @@ namespace DorvoTix.Controls
 
                 if (transferInvoiceForm.UpdateStatus)
                 {
-                    // Invoices are matched by number, so the accounting number must equal the
-                    // invoice number in the project-management service.
-                    Invoice severaInvoice = _Client.GetInvoiceByNumber((int)invoice.Number, "");
-
-                    if (severaInvoice != null)
+                    try
                     {
-                        try
+                        // Invoices are matched by number, so the accounting number must equal the
+                        // invoice number in the project-management service.
+                        Invoice severaInvoice = _Client.GetInvoiceByNumber((int)invoice.Number, "");
+
+                        if (severaInvoice != null)
                         {
                             // Status is set before the payment date; if the date call throws, the
                             // status change has already been applied yet the row is marked failed.
@@ -144,16 +144,16 @@ namespace DorvoTix.Controls
                             invoice.TransferStatus = TransferStatus.Success;
                             invoice.TransferMessage = "Uppdaterad i Severa";
                         }
-                        catch (Exception ex)
+                        else
                         {
                             invoice.TransferStatus = TransferStatus.Failed;
-                            invoice.TransferMessage = ex.Message;
+                            invoice.TransferMessage = "Fakturan finns inte i Severa.";
                         }
                     }
-                    else
+                    catch (Exception ex)
                     {
                         invoice.TransferStatus = TransferStatus.Failed;
-                        invoice.TransferMessage = "Fakturan finns inte i Severa.";
+                        invoice.TransferMessage = ex.Message;
                     }
                     ((MainForm)this.ParentForm).UpdateProgress(++i * 100 / dataGridViewAdminInvoices.SelectedRows.Count);
                 }
