@@ -12,13 +12,12 @@ namespace DorvoTix.Dialogs
         #region Dialog response
 
         /// <summary>
-        /// Values are the button ids the dialog returns; the skip button is created with id 5, not
-        /// Skip, so callers comparing against Skip will not match it.
+        /// Values are the button ids the dialog returns; Cancel returns 2.
         /// </summary>
         public enum DialogResponse
         {
             Update = 1,
-            Skip = 2
+            Skip = 5
         }
 
         #endregion
@@ -46,7 +45,7 @@ namespace DorvoTix.Dialogs
             {
                 new TaskDialogButton((int)DialogResponse.Update,
                     "Uppdatera\nUppdatera den befintliga artikeln i Visma Administration med nya uppgifter från Visma Severa."),
-                new TaskDialogButton(5,
+                new TaskDialogButton((int)DialogResponse.Skip,
                     "Exludera\nFör inte över denna artikel. Den befintliga artikeln i Visma Administration förblir oförändrad.")
             };
 
