@@ -57,12 +57,11 @@ namespace DorvoTix.Services
                         dbDeliveryAddress.SetStr((int)AdkDeliveryAddress.CustomerNumber, account.Number.ToString());
                         var find = dbDeliveryAddress.Find();
                         // The loop walks from the first delivery row found for this customer
-                        // number. The search key is not checked again inside the loop, so rows
-                        // after the customer's own can also be compared.
+                        // number; only rows of this customer can match.
                         while (find)
                         {
                             var address1and2 = AddressUtility.MergeAddresslines(dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Address1), dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Address2));
-                            if (address1and2 == a.Addressline)
+                            if (address1and2 == a.Addressline && dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.CustomerNumber) == account.Number.ToString())
                             {
                                 SetDeliveryAddressProperties(a, account.Number.ToString(), account.Name, dbDeliveryAddress);
                                 dbDeliveryAddress.Update();
