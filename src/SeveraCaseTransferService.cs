@@ -80,12 +80,16 @@ namespace DorvoTix
                     // one.
                     adminProject.SetDate((int)AdminProjectCol.EndDate, new DateTime(2099, 12, 13));
                 }
-                // The closed flag is only ever set, never cleared, so reopening a case in Severa
-                // leaves the register row marked closed.
+                // A case reopened in Severa clears the closed date and flag.
                 if (@case.ClosedDate.HasValue)
                 {
                     adminProject.SetDate((int)AdminProjectCol.ClosedDate, @case.ClosedDate.Value);
                     adminProject.SetBool((int)AdminProjectCol.ProjectClosed, true);
+                }
+                else
+                {
+                    adminProject.SetDate((int)AdminProjectCol.ClosedDate, DateTime.MinValue);
+                    adminProject.SetBool((int)AdminProjectCol.ProjectClosed, false);
                 }
 
                 if (!exists)
