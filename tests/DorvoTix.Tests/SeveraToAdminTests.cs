@@ -59,7 +59,9 @@ namespace DorvoTix.Tests
         [Fact]
         public void ExistingCustomerIsUpdatedWithoutAddingItsAddressesAgain()
         {
-            Company(Table(AdkTable.Customer, Rec("0=1050", "1=Gammalt namn", "13=10")));
+            // Another customer's delivery row after this customer's own has the same lines.
+            Company(Table(AdkTable.Customer, Rec("0=1050", "1=Gammalt namn", "13=10")),
+                Table(AdkTable.DeliveryAddress, Rec("0=1050", "2=Gamla vägen 1"), Rec("0=1060", "2=Kaien 2", "3=Port 3")));
             var client = Severa(Account);
             var service = new SeveraAccountTransferService(new Settings.SettingsDataSet(), client, new AdminCustomerService());
             var account = new SeveraAccount(client.GetAccountByNumber(1050));
@@ -71,7 +73,8 @@ namespace DorvoTix.Tests
             Assert.Equal("Fjord AS", customer.Name);
             // Without a mapping the terms of payment stay as they were.
             Assert.Equal("10", customer.CodeOfTermsOfPayment);
-            Assert.Single(AdminDeliveryAddress.GetDeliveryAddressesByCustomerNumber("1050"));
+            Assert.Equal(new[] { "Gamla vägen 1", "Kaien 2" }, AdminDeliveryAddress.GetDeliveryAddressesByCustomerNumber("1050").Select(d => d.AddressLine));
+            Assert.Equal("Port 3", AdminDeliveryAddress.GetDeliveryAddressesByCustomerNumber("1060").Single().AddressLine2);
             Assert.Single(AdminContact.GetContactsByCustomerNumber("1050"));
         }
 
@@ -100,19 +103,26 @@ namespace DorvoTix.Tests
         [Fact]
         public void ExistingProjectIsUpdated()
         {
-            Company(Table(AdminRegisterId.Project, Rec("0=100", "1=Gammalt namn")));
+            // Project 101 was closed; its case has been reopened.
+            Company(Table(AdminRegisterId.Project, Rec("0=100", "1=Gammalt namn"), Rec("0=101", "6=2026-11-30", "7=1")));
             var client = Severa(
                 "<Cases><Case><GUID>p1</GUID><CaseNumber>100</CaseNumber><Name>Kaibygge</Name><AccountNumber>1050</AccountNumber>" +
-                "<StartDate>2026-12-01T00:00:00</StartDate><ClosedDate>2026-12-10T00:00:00</ClosedDate></Case></Cases>");
+                "<StartDate>2026-12-01T00:00:00</StartDate><ClosedDate>2026-12-10T00:00:00</ClosedDate></Case>" +
+                "<Case><GUID>p2</GUID><CaseNumber>101</CaseNumber><AccountNumber>1050</AccountNumber><StartDate>2026-12-01T00:00:00</StartDate></Case></Cases>");
             var service = new SeveraCaseTransferService(null, new AdminCustomerService(), client);
 
             Assert.Equal(SeveraCaseTransferService.TransferOutput.Updated, service.Transfer(new SeveraCase(client.GetCaseByNumber(100))));
+            Assert.Equal(SeveraCaseTransferService.TransferOutput.Updated, service.Transfer(new SeveraCase(client.GetCaseByNumber(101))));
 
             var table = new AdminTable((int)AdminRegisterId.Project);
             Assert.True(table.First());
             Assert.Equal("Kaibygge", table.GetStr((int)AdminProjectCol.ProjectName));
             Assert.True(table.GetBool((int)AdminProjectCol.ProjectClosed));
+            Assert.Equal(new DateTime(2026, 12, 10), table.GetDate((int)AdminProjectCol.ClosedDate));
             Assert.Equal(new DateTime(2099, 12, 13), table.GetDate((int)AdminProjectCol.EndDate));
+            Assert.True(table.Next());
+            Assert.False(table.GetBool((int)AdminProjectCol.ProjectClosed));
+            Assert.Equal(DateTime.MinValue, table.GetDate((int)AdminProjectCol.ClosedDate));
             Assert.False(table.Next());
         }
 
