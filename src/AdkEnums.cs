@@ -57,7 +57,7 @@ namespace DorvoTix
         PaymentDate = 4,
         VoucherType = 5,
         VoucherTypeDescription = 6,
-        CreatedOn = 9,
+        ChangedOn = 9,
         RemainingInHomeCurrency = 10,
         Cancelled = 11
     }

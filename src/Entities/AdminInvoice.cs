@@ -33,8 +33,7 @@ namespace DorvoTix.Entities
 
         public void LoadNext(AdminTable dbInvoice)
         {
-            // LastUpdated is taken from CreatedOn, not from a modification time.
-            LastUpdated = dbInvoice.GetTimestamp((int)AdkInvoice.CreatedOn);
+            LastUpdated = dbInvoice.GetTimestamp((int)AdkInvoice.ChangedOn);
             Date = dbInvoice.GetDate((int)AdkInvoice.InvoiceDate);
             Number = dbInvoice.GetDouble((int)AdkInvoice.InvoiceNumber);
             CustomerName = dbInvoice.GetStr((int)AdkInvoice.CustomerName1);
