@@ -40,14 +40,13 @@ namespace DorvoTix
 
                     #region Project name
 
-                    // The project name lookup runs only when a project id exists; the Find result
-                    // is ignored, so on no match the name is whatever record the cursor holds.
+                    // The project name lookup runs only when a project id exists; on no match the
+                    // name stays empty.
                     if (supplierInvoice.ProjectId != string.Empty)
                     {
                         dbSupplierInvoiceTotal.SetStr(0, supplierInvoice.ProjectId);
-                        dbSupplierInvoiceTotal.Find();
-
-                        supplierInvoice.ProjectName = dbSupplierInvoiceTotal.GetStr(1);
+                        if (dbSupplierInvoiceTotal.Find())
+                            supplierInvoice.ProjectName = dbSupplierInvoiceTotal.GetStr(1);
                     }
 
                     #endregion

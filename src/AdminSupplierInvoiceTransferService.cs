@@ -128,7 +128,7 @@ namespace DorvoTix
 
                 if (rowCase.IsClosed)
                 {
-                    itemAddExceptions.AppendLine(item.Name + string.Format(": Det går inte att lägga till kostnader till det stängda projektet {0}", item.CaseNumber));
+                    itemAddExceptions.AppendLine(item.Name + string.Format(": Det går inte att lägga till kostnader till det stängda projektet {0}", rowCase.CaseNumber));
                     continue;
                 }
                 
