@@ -76,7 +76,7 @@ namespace DorvoTix
         PostCode = 14,
         City = 15,
         CountryCode = 16,
-        sort_1 = 191
+        SortByCustomerNumber = 191
     }
 
     public enum AdkDeliveryAddress
@@ -90,7 +90,7 @@ namespace DorvoTix
         CountryCode = 8,
         Phone = 10,
         FAX = 13,
-        Sort1 = 154
+        SortByCustomerNumber = 154
     }
 
     public enum AdminProjectCol

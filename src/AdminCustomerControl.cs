@@ -317,45 +317,45 @@ namespace DorvoTix
 
             List<AdminContact> contacts = AdminContact.GetContactsByCustomerNumber(customer.Number);
             contacts = RemoveDuplicates(contacts);
-            foreach (AdminContact AdminContact in contacts)
+            foreach (AdminContact adminContact in contacts)
             {
                 // try to get address with the same name
-                string concatinatedLine = AddressUtility.MergeAddresslines(AdminContact.AddressLine, AdminContact.AddressLine2);
+                string concatinatedLine = AddressUtility.MergeAddresslines(adminContact.AddressLine, adminContact.AddressLine2);
                 // Contacts are matched to an existing address only by the merged address line; the
                 // first match wins.
                 Address targetAddress = existingSeveraAddresses.FirstOrDefault(a => a.Addressline == concatinatedLine);
 
-                Address ContactAddress;
+                Address contactAddress;
                 if (targetAddress != null)
                 {
                     // update address
-                    MapToAddress(AdminContact, severaAccount.CompanyGUID, targetAddress);
-                    ContactAddress = _Client.UpdateAddress(targetAddress);
+                    MapToAddress(adminContact, severaAccount.CompanyGUID, targetAddress);
+                    contactAddress = _Client.UpdateAddress(targetAddress);
                 }
                 else
                 {
                     // add address
                     Address address = new Address();
-                    MapToAddress(AdminContact, severaAccount.CompanyGUID, address);
-                    ContactAddress = _Client.AddNewAddress(address);
-                    existingSeveraAddresses.Add(ContactAddress);
+                    MapToAddress(adminContact, severaAccount.CompanyGUID, address);
+                    contactAddress = _Client.AddNewAddress(address);
+                    existingSeveraAddresses.Add(contactAddress);
                 }
 
                 // try to get contact with the same name
-                Contact targetContact = existingSeveraContacts.FirstOrDefault(c => c.FirstName == Utility.SplitName(AdminContact.Name)[0] &&
-                                                                                   c.LastName == Utility.SplitName(AdminContact.Name)[1]);
+                Contact targetContact = existingSeveraContacts.FirstOrDefault(c => c.FirstName == Utility.SplitName(adminContact.Name)[0] &&
+                                                                                   c.LastName == Utility.SplitName(adminContact.Name)[1]);
 
                 if (targetContact != null)
                 {
                     // update contact
-                    MapToContact(AdminContact, severaAccount.GUID, ContactAddress.GUID, targetContact);
+                    MapToContact(adminContact, severaAccount.GUID, contactAddress.GUID, targetContact);
                     _Client.UpdateContact(targetContact);
                 }
                 else
                 {
                     // add contact
                     Contact contact = new Contact();
-                    MapToContact(AdminContact, severaAccount.GUID, ContactAddress.GUID, contact);
+                    MapToContact(adminContact, severaAccount.GUID, contactAddress.GUID, contact);
                     _Client.AddNewContact(contact);
                 }
             }
@@ -441,16 +441,16 @@ namespace DorvoTix
 
             List<AdminContact> contacts = AdminContact.GetContactsByCustomerNumber(customer.Number);
             contacts = RemoveDuplicates(contacts);
-            foreach (AdminContact AdminContact in contacts)
+            foreach (AdminContact adminContact in contacts)
             {
                 // add contact address
                 Address severaContactAddress = new Address();
-                MapToAddress(AdminContact, newAccount.CompanyGUID, severaContactAddress);
+                MapToAddress(adminContact, newAccount.CompanyGUID, severaContactAddress);
                 Address newContactAddress = _Client.AddNewAddress(severaContactAddress);
 
                 // add contact
                 Contact contact = new Contact();
-                MapToContact(AdminContact, newAccount.GUID, newContactAddress.GUID, contact);
+                MapToContact(adminContact, newAccount.GUID, newContactAddress.GUID, contact);
                 _Client.AddNewContact(contact);
             }
 

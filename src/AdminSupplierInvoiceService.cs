@@ -19,7 +19,7 @@ namespace DorvoTix
         {
             List<AdminSupplierInvoice> supplierInvoices = new List<AdminSupplierInvoice>();
             AdminTable dbSupplierInvoice = new AdminTable(8);
-            AdminTable dbSupplierInvoiceTotal = new AdminTable(10);
+            AdminTable dbProject = new AdminTable(10);
 
             bool exist = dbSupplierInvoice.First();
             while (exist == true)
@@ -44,9 +44,9 @@ namespace DorvoTix
                     // name stays empty.
                     if (supplierInvoice.ProjectId != string.Empty)
                     {
-                        dbSupplierInvoiceTotal.SetStr(0, supplierInvoice.ProjectId);
-                        if (dbSupplierInvoiceTotal.Find())
-                            supplierInvoice.ProjectName = dbSupplierInvoiceTotal.GetStr(1);
+                        dbProject.SetStr(0, supplierInvoice.ProjectId);
+                        if (dbProject.Find())
+                            supplierInvoice.ProjectName = dbProject.GetStr(1);
                     }
 
                     #endregion

@@ -81,15 +81,15 @@ namespace DorvoTix
         /// <returns>For value for setting. Default value for Type T if the conversion fails</returns>
         public static T GetParsedSettingValue<T>(SettingsType setting)
         {
-            SettingsPropertyValue settingsType = GetSetting(setting);
+            SettingsPropertyValue settingValue = GetSetting(setting);
             T result;
-            if (settingsType != null)
+            if (settingValue != null)
             {
                 try
                 {
                     // This is a cast, not a conversion, so asking for a type other than the stored
                     // one gives default(T), for example DateTime.MinValue for a date.
-                    result = (T)settingsType.PropertyValue;
+                    result = (T)settingValue.PropertyValue;
                 }
                 catch (Exception)
                 {

@@ -15,7 +15,7 @@ namespace DorvoTix.Controls
     {
         #region Variables
 
-        private readonly AdminInvoiceService _AdminInvoiceSevice;
+        private readonly AdminInvoiceService _AdminInvoiceService;
         /// <summary>
         /// Valid only once the control sits on a MainForm; before that ParentForm is null and the
         /// cast fails.
@@ -48,7 +48,7 @@ namespace DorvoTix.Controls
         public AdminInvoiceControl()
         {
             InitializeComponent();
-            _AdminInvoiceSevice = new AdminInvoiceService();
+            _AdminInvoiceService = new AdminInvoiceService();
         }
 
         #endregion
@@ -82,7 +82,7 @@ namespace DorvoTix.Controls
             // Keeps only uncancelled invoices of type f/F or k/K whose home-currency total is
             // below 1.0, meaning fully paid or credited; for example a remaining 0.50 passes and
             // 1.00 does not.
-            var invoices = _AdminInvoiceSevice.GetInvoicesUpdatedSince(dateTimePickerInvoicesModifiedSince.Value).Where(i => (i.TotalInHomeCurrency < 1.0 && !i.Cancelled && (i.AdminInvoiceTypeAbbr == "f" || i.AdminInvoiceTypeAbbr == "F" || i.AdminInvoiceTypeAbbr == "k" || i.AdminInvoiceTypeAbbr == "K"))).ToList();
+            var invoices = _AdminInvoiceService.GetInvoicesUpdatedSince(dateTimePickerInvoicesModifiedSince.Value).Where(i => (i.TotalInHomeCurrency < 1.0 && !i.Cancelled && (i.AdminInvoiceTypeAbbr == "f" || i.AdminInvoiceTypeAbbr == "F" || i.AdminInvoiceTypeAbbr == "k" || i.AdminInvoiceTypeAbbr == "K"))).ToList();
             adminInvoicesBindingSource.DataSource = new AdvancedList<AdminInvoice>(invoices);
         }
 

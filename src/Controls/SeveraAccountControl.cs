@@ -95,14 +95,14 @@ namespace DorvoTix.Controls
         {
             int i = 0;
             ((MainForm)ParentForm).UpdateProgress(i);
-            var kTab = new AdminTable((int)AdkTable.Customer);
+            var dbCustomer = new AdminTable((int)AdkTable.Customer);
             var existingAccounts = new List<SeveraAccount>();
             foreach (DataGridViewRow dataGridViewRow in dataGridViewCustomers.SelectedRows)
             {
                 var row = (SeveraAccount)dataGridViewRow.DataBoundItem;
-                kTab.SetSortOrder(ADK_SORT_ORDER.ADK_SORT_BY_NUMBER);
-                kTab.SetStr((int)AdkCustomer.CustomerNumber, row.Number.ToString());
-                if (kTab.Find2())
+                dbCustomer.SetSortOrder(ADK_SORT_ORDER.ADK_SORT_BY_NUMBER);
+                dbCustomer.SetStr((int)AdkCustomer.CustomerNumber, row.Number.ToString());
+                if (dbCustomer.Find2())
                 {
                     existingAccounts.Add(row);
                 }
@@ -126,15 +126,15 @@ namespace DorvoTix.Controls
                         }
                         else if (!excludeAllExisting)
                         {
-                            kTab.SetSortOrder(ADK_SORT_ORDER.ADK_SORT_BY_NUMBER);
-                            kTab.SetStr((int)AdkCustomer.CustomerNumber, row.Number.ToString());
+                            dbCustomer.SetSortOrder(ADK_SORT_ORDER.ADK_SORT_BY_NUMBER);
+                            dbCustomer.SetStr((int)AdkCustomer.CustomerNumber, row.Number.ToString());
                             // This second lookup positions the table on the existing customer so
                             // its current name can be read into the dialog text.
-                            kTab.Find();
+                            dbCustomer.Find();
 
                             var dialog = new CustomControls.TaskDialog.TaskDialog();
                             dialog.WindowTitle = "Överför kunder";
-                            dialog.MainInstruction = $"Kunden {row.Name} finns redan i Visma Administration med namnet {kTab.GetStr((int)AdkCustomer.Name)}";
+                            dialog.MainInstruction = $"Kunden {row.Name} finns redan i Visma Administration med namnet {dbCustomer.GetStr((int)AdkCustomer.Name)}";
                             dialog.UseCommandLinks = true;
                             CustomControls.TaskDialog.TaskDialogButton updateButton = new CustomControls.TaskDialog.TaskDialogButton(101, "Uppdatera\nUppdatera den befintliga kunden i Visma Administration med nya uppgifter från Visma Severa.");
                             CustomControls.TaskDialog.TaskDialogButton excludeButton = new CustomControls.TaskDialog.TaskDialogButton(102, "Exkludera\nFör inte över denna kund. Den befintliga kunden i Visma Administration förblir oförändrad.");

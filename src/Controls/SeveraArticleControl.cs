@@ -90,7 +90,7 @@ namespace DorvoTix.Controls
             // for every article since the start of time.
             dateTimePickerArticlesModifiedSince.Value = (previousTransferDateTime != null && previousTransferDateTime != DateTime.MinValue ? (DateTime)previousTransferDateTime : DateTime.Now);
         }
-        private void dataGridViewCustomers_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        private void dataGridViewArticles_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             SeveraArticle article = (sender as DataGridView).Rows[e.RowIndex].DataBoundItem as SeveraArticle;
             // Rows that cannot be transferred are always gray, whatever their transfer status.
@@ -153,7 +153,7 @@ namespace DorvoTix.Controls
                     }
                 }
             }
-            var numberOfItemsWhichExtsits = articlesWhichAlreadyExists.Count();
+            var numberOfItemsWhichExist = articlesWhichAlreadyExists.Count();
 
             bool allArticlesYes = false;
             bool allArticlesNo = false;
@@ -177,8 +177,8 @@ namespace DorvoTix.Controls
                             }
                             if (!allArticlesYes)
                             {
-                                var ientifiedByNumber = _AdminArticleService.GetByNumber(selectedArticle.ArticleNumber);
-                                var updateDialog = new Dialogs.SeveraArticleTransferUpdateDialog(selectedArticle.ArticleName, ientifiedByNumber.Name, numberOfItemsWhichExtsits);
+                                var identifiedByNumber = _AdminArticleService.GetByNumber(selectedArticle.ArticleNumber);
+                                var updateDialog = new Dialogs.SeveraArticleTransferUpdateDialog(selectedArticle.ArticleName, identifiedByNumber.Name, numberOfItemsWhichExist);
 
 
                                 bool applyToAll = false;
@@ -186,7 +186,7 @@ namespace DorvoTix.Controls
                                 // The remaining count is decremented after each answered question,
                                 // so the next dialog shows one fewer; for 3 existing articles the
                                 // dialogs show 3, 2, 1.
-                                numberOfItemsWhichExtsits--;
+                                numberOfItemsWhichExist--;
                                 // Result 2 ends the whole transfer at once. Rows already handled
                                 // keep their status, the rows stay selected, and the last transfer
                                 // date is not saved.
@@ -368,7 +368,7 @@ namespace DorvoTix.Controls
             this.dataGridViewArticles.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dataGridViewArticles.Size = new System.Drawing.Size(789, 294);
             this.dataGridViewArticles.TabIndex = 26;
-            this.dataGridViewArticles.CellFormatting += new DataGridViewCellFormattingEventHandler(this.dataGridViewCustomers_CellFormatting);
+            this.dataGridViewArticles.CellFormatting += new DataGridViewCellFormattingEventHandler(this.dataGridViewArticles_CellFormatting);
             // 
             // articleTypeDataGridViewTextBoxColumn
             // 

@@ -76,7 +76,7 @@ namespace DorvoTix.Controls
             adminProjectBindingSource.DataSource = new AdvancedList<SeveraCase>(new SeveraCaseService().GetCases(dateTimePickerFrom.Value, chckTransferOnlyFromWon.Checked));
         }
 
-        private void dataGridViewAdminCustomers_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        private void dataGridViewSeveraCases_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             // Assumes every row is bound to a SeveraCase; a row with another or no bound item
             // throws here.
@@ -259,7 +259,7 @@ namespace DorvoTix.Controls
             dataGridViewSeveraCases.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             dataGridViewSeveraCases.Size = new System.Drawing.Size(1265, 268);
             dataGridViewSeveraCases.TabIndex = 28;
-            dataGridViewSeveraCases.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(dataGridViewAdminCustomers_CellFormatting);
+            dataGridViewSeveraCases.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(dataGridViewSeveraCases_CellFormatting);
             caseNumberDataGridViewTextBoxColumn.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             caseNumberDataGridViewTextBoxColumn.DataPropertyName = "CaseNumber";
             caseNumberDataGridViewTextBoxColumn.HeaderText = "Projektnummer";

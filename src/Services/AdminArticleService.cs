@@ -12,14 +12,14 @@ namespace DorvoTix.Services
         public AdminArticle GetByNumber(string number)
         {
             var dbArticle = new AdminTable((int)AdkTable.Article);
-            AdminArticle sevArticle = null;
+            AdminArticle adminArticle = null;
             dbArticle.SetStr((int)AdkArticle.ArticleNumber, number);
 
             if (dbArticle.Find2())
             {
-                sevArticle = new AdminArticle(dbArticle);
+                adminArticle = new AdminArticle(dbArticle);
             }
-            return sevArticle;
+            return adminArticle;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace DorvoTix.Services
         {
             try
             {
-                var teamworkAccount = _AdminCustomerService.GetByNumber(account.Number);
+                var adminCustomer = _AdminCustomerService.GetByNumber(account.Number);
                 var company = _SeveraClient.GetCompanyByGuid(account.Entity.CompanyGUID);
                 var addresses = _SeveraClient.GetAddressesByAccountGuid(account.Entity.GUID);
                 // The address whose GUID matches the company's head office becomes the customer's
@@ -44,16 +44,16 @@ namespace DorvoTix.Services
                 // null when none matches.
                 var mainAddress = addresses.Where(a => a.GUID == company.HeadOfficeAddressGUID).FirstOrDefault();
                 var contacts = _SeveraClient.GetContactsByAccountGuid(account.Entity.GUID);
-                if (teamworkAccount != null)
+                if (adminCustomer != null)
                 {
-                    SetCustomerProperties(account.Entity, company, mainAddress, teamworkAccount.Entity);
-                    teamworkAccount.Entity.Update();
+                    SetCustomerProperties(account.Entity, company, mainAddress, adminCustomer.Entity);
+                    adminCustomer.Entity.Update();
                     // On update, an existing delivery address is matched by comparing its two
                     // address lines, merged, with the full Severa address line.
                     foreach (var a in addresses.Where(a => a.GUID != company.HeadOfficeAddressGUID))
                     {
                         var dbDeliveryAddress = new AdminTable((int)AdkTable.DeliveryAddress);
-                        dbDeliveryAddress.SetSortOrder((ADK_SORT_ORDER)AdkDeliveryAddress.Sort1);
+                        dbDeliveryAddress.SetSortOrder((ADK_SORT_ORDER)AdkDeliveryAddress.SortByCustomerNumber);
                         dbDeliveryAddress.SetStr((int)AdkDeliveryAddress.CustomerNumber, account.Number.ToString());
                         var find = dbDeliveryAddress.Find();
                         // The loop walks from the first delivery row found for this customer
@@ -87,7 +87,7 @@ namespace DorvoTix.Services
                         // as they are.
                         var adress = (string.IsNullOrEmpty(contact.AddressGUID)) ? null : addresses.Where(a => a.GUID == contact.AddressGUID).FirstOrDefault();
                         var dbContact = new AdminTable((int)AdkTable.Contact);
-                        dbContact.SetSortOrder((ADK_SORT_ORDER)AdkContact.sort_1);
+                        dbContact.SetSortOrder((ADK_SORT_ORDER)AdkContact.SortByCustomerNumber);
                         dbContact.SetStr((int)AdkContact.CustomerNumber, account.Number.ToString());
                         dbContact.SetStr((int)AdkContact.Name, $"{contact.FirstName} {contact.LastName}");
                         if (dbContact.Find())
