@@ -76,6 +76,8 @@ namespace DorvoTix
         PostCode = 14,
         City = 15,
         CountryCode = 16,
+        Country = 17,
+        Notes = 18,
         SortByCustomerNumber = 191
     }
 
@@ -88,6 +90,7 @@ namespace DorvoTix
         PostCode = 6,
         City = 7,
         CountryCode = 8,
+        Country = 9,
         Phone = 10,
         FAX = 13,
         SortByCustomerNumber = 154

@@ -33,33 +33,32 @@ namespace DorvoTix
         }
 
         /// <summary>
-        /// Reads the current record of the cursor; the numbers are ADK field ids of that table.
+        /// Reads the current record of the cursor.
         /// </summary>
         public void LoadNext(AdminTable dbContact)
         {
-            this.Name = dbContact.GetStr(2); //Efternamn/firma
-            this.CustomerId = dbContact.GetStr(3);
-            this.Notes = dbContact.GetStr(18);
-            this.AddressLine = dbContact.GetStr(11);  //Gatuadress
-            this.AddressLine2 = dbContact.GetStr(12);
-            this.City = dbContact.GetStr(15);
-            this.ZipCode = dbContact.GetStr(14);
-            this.Country = dbContact.GetStr(17);
-            this.CountryCode = dbContact.GetStr(16);
-            this.Telephone = dbContact.GetStr(6);
-            this.Telephone2 = dbContact.GetStr(7);
-            this.Mobile = dbContact.GetStr(8);
-            this.Email = dbContact.GetStr(9);
+            this.Name = dbContact.GetStr((int)AdkContact.Name); //Efternamn/firma
+            this.CustomerId = dbContact.GetStr((int)AdkContact.CustomerNumber);
+            this.Notes = dbContact.GetStr((int)AdkContact.Notes);
+            this.AddressLine = dbContact.GetStr((int)AdkContact.Address1);  //Gatuadress
+            this.AddressLine2 = dbContact.GetStr((int)AdkContact.Address2);
+            this.City = dbContact.GetStr((int)AdkContact.City);
+            this.ZipCode = dbContact.GetStr((int)AdkContact.PostCode);
+            this.Country = dbContact.GetStr((int)AdkContact.Country);
+            this.CountryCode = dbContact.GetStr((int)AdkContact.CountryCode);
+            this.Telephone = dbContact.GetStr((int)AdkContact.Phone1);
+            this.Telephone2 = dbContact.GetStr((int)AdkContact.Phone2);
+            this.Mobile = dbContact.GetStr((int)AdkContact.Mobile);
+            this.Email = dbContact.GetStr((int)AdkContact.Email);
         }
 
         // Lista kundens alla kontaktpersoner i Admin. Arg: kundnummer. Returnerar lista med AdminContact
         public static List<AdminContact> GetContactsByCustomerNumber(string customerNumber)
         {
             List<AdminContact> contacts = new List<AdminContact>();
-            // Table 69 is the contact table for this search.
-            AdminTable dbContact = new AdminTable(69);
-            dbContact.SetSortOrder((ADK_SORT_ORDER)191); //Sök på kundnummer
-            dbContact.SetStr(3, customerNumber);
+            AdminTable dbContact = new AdminTable((int)AdkTable.Contact);
+            dbContact.SetSortOrder((ADK_SORT_ORDER)AdkContact.SortByCustomerNumber); //Sök på kundnummer
+            dbContact.SetStr((int)AdkContact.CustomerNumber, customerNumber);
             bool found = dbContact.Find();
             while (found == true)
             {

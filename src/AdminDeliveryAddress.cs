@@ -31,26 +31,25 @@ namespace DorvoTix
 
         public void LoadNext(AdminTable dbDeliveryAddress)
         {
-            this.Name = dbDeliveryAddress.GetStr(1);
-            this.CustomerId = dbDeliveryAddress.GetStr(0);
-            this.AddressLine= dbDeliveryAddress.GetStr(2);
-            this.AddressLine2= dbDeliveryAddress.GetStr(3);
-            this.City = dbDeliveryAddress.GetStr(7);
-            this.ZipCode = dbDeliveryAddress.GetStr(6);
-            this.Phone1 = dbDeliveryAddress.GetStr(10);
-            this.Fax = dbDeliveryAddress.GetStr(13);
-            this.Country = dbDeliveryAddress.GetStr(9);
-            this.CountryCode = dbDeliveryAddress.GetStr(8);
+            this.Name = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Name);
+            this.CustomerId = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.CustomerNumber);
+            this.AddressLine= dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Address1);
+            this.AddressLine2= dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Address2);
+            this.City = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.City);
+            this.ZipCode = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.PostCode);
+            this.Phone1 = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Phone);
+            this.Fax = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.FAX);
+            this.Country = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.Country);
+            this.CountryCode = dbDeliveryAddress.GetStr((int)AdkDeliveryAddress.CountryCode);
         }
 
         // Lista kundens alla leveransadresser i Admin. Arg: kundnummer. Returnerar lista med AdminDeliveryAddress
         public static List<AdminDeliveryAddress> GetDeliveryAddressesByCustomerNumber(string customerNumber)
         {
             List<AdminDeliveryAddress> addresses = new List<AdminDeliveryAddress>();
-            // Table 57 with sort order 154 is the customer-number lookup used here.
-            AdminTable dbDeliveryAddress = new AdminTable(57);
-            dbDeliveryAddress.SetSortOrder((ADK_SORT_ORDER)154);  //Sök på kundnummer
-            dbDeliveryAddress.SetStr(0, customerNumber);
+            AdminTable dbDeliveryAddress = new AdminTable((int)AdkTable.DeliveryAddress);
+            dbDeliveryAddress.SetSortOrder((ADK_SORT_ORDER)AdkDeliveryAddress.SortByCustomerNumber);  //Sök på kundnummer
+            dbDeliveryAddress.SetStr((int)AdkDeliveryAddress.CustomerNumber, customerNumber);
             bool found = dbDeliveryAddress.Find();
             while (found == true)
             {

@@ -19,7 +19,7 @@ namespace DorvoTix
         {
             List<AdminSupplierInvoice> supplierInvoices = new List<AdminSupplierInvoice>();
             AdminTable dbSupplierInvoice = new AdminTable(8);
-            AdminTable dbProject = new AdminTable(10);
+            AdminTable dbProject = new AdminTable((int)AdminRegisterId.Project);
 
             bool exist = dbSupplierInvoice.First();
             while (exist == true)
@@ -44,9 +44,9 @@ namespace DorvoTix
                     // name stays empty.
                     if (supplierInvoice.ProjectId != string.Empty)
                     {
-                        dbProject.SetStr(0, supplierInvoice.ProjectId);
+                        dbProject.SetStr((int)AdminProjectCol.ProjectId, supplierInvoice.ProjectId);
                         if (dbProject.Find())
-                            supplierInvoice.ProjectName = dbProject.GetStr(1);
+                            supplierInvoice.ProjectName = dbProject.GetStr((int)AdminProjectCol.ProjectName);
                     }
 
                     #endregion

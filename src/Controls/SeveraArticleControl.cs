@@ -187,15 +187,15 @@ namespace DorvoTix.Controls
                                 // so the next dialog shows one fewer; for 3 existing articles the
                                 // dialogs show 3, 2, 1.
                                 numberOfItemsWhichExist--;
-                                // Result 2 ends the whole transfer at once. Rows already handled
+                                // Cancel ends the whole transfer at once. Rows already handled
                                 // keep their status, the rows stay selected, and the last transfer
                                 // date is not saved.
-                                if (res == 2)
+                                if (res == (int)CustomControls.TaskDialog.TaskDialogButtonIds.ID_CANCEL)
                                 {
                                     ((MainForm)ParentForm).UpdateProgress(100);
                                     return;
                                 }
-                                else if (res == 1)
+                                else if (res == (int)Dialogs.SeveraArticleTransferUpdateDialog.DialogResponse.Update)
                                 {
                                     // "Apply to all" on a yes answer skips the dialog for every
                                     // later existing article, and they are then overwritten
@@ -203,7 +203,7 @@ namespace DorvoTix.Controls
                                     allArticlesYes = applyToAll ? true : allArticlesYes;
                                     selectedArticle.TransferMessage = $"Uppdaterad i Administration";
                                 }
-                                else if (res == 5)
+                                else if (res == (int)Dialogs.SeveraArticleTransferUpdateDialog.DialogResponse.Skip)
                                 {
                                     // "Apply to all" on a no answer skips every later existing
                                     // article, and this flag also makes the loop skip new articles
