@@ -203,9 +203,7 @@ namespace DorvoTix
                                         dialog.VerificationText = string.Format("Gör detta för alla {0} konflikter.", countConflict);
                                     bool bAlltime = false;
 
-                                    int intButtonId;
-
-                                    intButtonId = dialog.Show(this, ref bAlltime);
+                                    int intButtonId = dialog.Show(this, ref bAlltime);
 
                                     // Cancel ends the whole run at once: later rows keep their old
                                     // status, rows are not unselected, and the transfer date is
@@ -260,8 +258,8 @@ namespace DorvoTix
                     catch (Exception ex)
                     {
                         SourceCustomer.TransferStatus = TransferStatus.Failed;
-                        if (ex is VismaSevera.Connector.Severa3.Severa3ClientException)
-                            SourceCustomer.TransferMessage = ((VismaSevera.Connector.Severa3.Severa3ClientException)ex).APIDescription;
+                        if (ex is Severa3ClientException)
+                            SourceCustomer.TransferMessage = ((Severa3ClientException)ex).APIDescription;
                         else
                             SourceCustomer.TransferMessage = ex.Message;
                     }

@@ -109,7 +109,7 @@ namespace DorvoTix
             int iValue = 0;
             ADKERROR error = Api.AdkGetBool(dataId, fieldId, ref iValue);
             CheckError(error);
-            return iValue == 0 ? false : true;
+            return iValue != 0;
         }
 
         // Get Double
@@ -150,7 +150,7 @@ namespace DorvoTix
         //Set string
         public void SetStr(int fieldId, string value)
         {
-            int length = -1; ;
+            int length = -1;
             ADKERROR error = Api.AdkGetLength(dataId, fieldId, ref length);
             CheckError(error);
 

@@ -33,9 +33,7 @@ namespace DorvoTix
         {
             get
             {
-                AdminRow retVal = new AdminRow(Api.AdkGetDataRow(this.rowSetHandle, index));
-                
-                return retVal;
+                return new AdminRow(Api.AdkGetDataRow(this.rowSetHandle, index));
             }
         }
     }

@@ -166,7 +166,7 @@ namespace DorvoTix
                 
                 // Credit notes are entered as negative quantity so their totals reverse the cost
                 // instead of storing negative prices.
-                item.Quantity = (decimal)(supplierInvoice.IsCreditNote ? -1 : 1);
+                item.Quantity = supplierInvoice.IsCreditNote ? -1 : 1;
                 item.Description = item.Name;
                 itemsToAdd.Add(item);
             }

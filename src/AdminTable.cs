@@ -43,7 +43,7 @@ namespace DorvoTix
                 throw new System.ApplicationException(s);
             }
 
-            return error.lRc == ErrorEmpty ? false : true;
+            return error.lRc != ErrorEmpty;
         }
 
         public bool Next()
@@ -57,7 +57,7 @@ namespace DorvoTix
                 throw new System.ApplicationException(s);
             }
 
-            return error.lRc == ErrorEmpty ? false : true;
+            return error.lRc != ErrorEmpty;
         }
 
         public bool SetSortOrder(ADK_SORT_ORDER sortOrder)

@@ -29,13 +29,7 @@ namespace DorvoTix
         /// </summary>
         public long? Number
         {
-            get 
-            {
-
-                int? value = Entity.Number;
-
-                return value.HasValue ? (long)value.GetValueOrDefault() : (long?)null;             
-            }
+            get { return Entity.Number; }
         }
 
         public string Notes

@@ -88,7 +88,7 @@ namespace DorvoTix.Controls
             var previousTransferDateTime = SettingsUtility.GetParsedSettingValue<DateTime?>(SettingsUtility.SettingsType.LastArticleTransferDateToAdmin);
             // A missing or minimum saved date falls back to now, so the first fetch does not ask
             // for every article since the start of time.
-            dateTimePickerArticlesModifiedSince.Value = (previousTransferDateTime != null && previousTransferDateTime != DateTime.MinValue ? (DateTime)previousTransferDateTime : DateTime.Now);
+            dateTimePickerArticlesModifiedSince.Value = (previousTransferDateTime != null && previousTransferDateTime != DateTime.MinValue ? previousTransferDateTime.Value : DateTime.Now);
         }
         private void dataGridViewArticles_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
@@ -124,9 +124,9 @@ namespace DorvoTix.Controls
             List<SeveraArticle> articles = new List<SeveraArticle>();
             // A service that returns null adds nothing, so the grid still shows the lists from the
             // other sources.
-            if (products != null) articles.AddRange(products.Select((SeveraProduct product) => { return _ProductArticleFactory.CreateArticle(product); }));
-            if (travelExpenses != null) articles.AddRange(travelExpenses.Select((SeveraTravelExpense travelExpense) => { return _TravelExpenseArticleFactory.CreateArticle(travelExpense); }));
-            if (worktypes != null) articles.AddRange(worktypes.Select((SeveraWorkType worktype) => { return _WorkTypeArticleFactory.CreateArticle(worktype); }));
+            if (products != null) articles.AddRange(products.Select(product => _ProductArticleFactory.CreateArticle(product)));
+            if (travelExpenses != null) articles.AddRange(travelExpenses.Select(travelExpense => _TravelExpenseArticleFactory.CreateArticle(travelExpense)));
+            if (worktypes != null) articles.AddRange(worktypes.Select(worktype => _WorkTypeArticleFactory.CreateArticle(worktype)));
 
             var sortedList = new AdvancedList<SeveraArticle>(articles);
 
@@ -200,7 +200,7 @@ namespace DorvoTix.Controls
                                     // "Apply to all" on a yes answer skips the dialog for every
                                     // later existing article, and they are then overwritten
                                     // without asking.
-                                    allArticlesYes = applyToAll ? true : allArticlesYes;
+                                    allArticlesYes |= applyToAll;
                                     selectedArticle.TransferMessage = $"Uppdaterad i Administration";
                                 }
                                 else if (res == (int)Dialogs.SeveraArticleTransferUpdateDialog.DialogResponse.Skip)
@@ -208,7 +208,7 @@ namespace DorvoTix.Controls
                                     // "Apply to all" on a no answer skips every later existing
                                     // article, and this flag also makes the loop skip new articles
                                     // further down the list.
-                                    allArticlesNo = applyToAll ? true : allArticlesNo;
+                                    allArticlesNo |= applyToAll;
                                     continue;
                                 }
                             }

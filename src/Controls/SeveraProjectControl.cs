@@ -46,7 +46,7 @@ namespace DorvoTix.Controls
         /// </summary>
         private Severa3Client _SeveraClient => ((MainForm)ParentForm)._Client;
 
-        private DorvoTix.Settings.SettingsDataSet _SettingsDataSet => ((MainForm)ParentForm).settingsDataSet;
+        private SettingsDataSet _SettingsDataSet => ((MainForm)ParentForm).settingsDataSet;
 
         public SeveraProjectControl()
         {
@@ -60,7 +60,7 @@ namespace DorvoTix.Controls
             // Falls back to the current time when the saved date is missing or equals
             // DateTime.MinValue, so the first retrieval never lists every project since the
             // earliest possible date.
-            dateTimePickerFrom.Value = ((!((parsedSettingValue != DateTime.MinValue)) || !parsedSettingValue.HasValue) ? DateTime.Now : parsedSettingValue.Value);
+            dateTimePickerFrom.Value = (parsedSettingValue == DateTime.MinValue || !parsedSettingValue.HasValue) ? DateTime.Now : parsedSettingValue.Value;
             dataGridViewSeveraCases.AutoGenerateColumns = false;
         }
 
@@ -96,17 +96,17 @@ namespace DorvoTix.Controls
 
         private void buttonTransferToAdmin_Click(object sender, EventArgs e)
         {
-            int num = 0;
-            ((MainForm)ParentForm).UpdateProgress(num);
+            int i = 0;
+            ((MainForm)ParentForm).UpdateProgress(i);
             SeveraCaseTransferService severaCaseTransferService = new SeveraCaseTransferService(new SeveraAccountTransferService(_SettingsDataSet, _SeveraClient, new AdminCustomerService()), new AdminCustomerService(), _SeveraClient);
-            foreach (object selectedRow in dataGridViewSeveraCases.SelectedRows)
+            foreach (DataGridViewRow row in dataGridViewSeveraCases.SelectedRows)
             {
-                SeveraCase severaCase = (SeveraCase)((DataGridViewRow)selectedRow).DataBoundItem;
+                SeveraCase severaCase = (SeveraCase)row.DataBoundItem;
                 try
                 {
                     SeveraCaseTransferService.TransferOutput transferOutput = severaCaseTransferService.Transfer(severaCase);
                     // Status is set to Success before the message switch; any Transfer result
-                    // other than Created or Updated keeps its previous message.
+                    // other than Inserted or Updated keeps its previous message.
                     severaCase.TransferStatus = TransferStatus.Success;
                     switch (transferOutput)
                     {
@@ -123,13 +123,13 @@ namespace DorvoTix.Controls
                     severaCase.TransferStatus = TransferStatus.Failed;
                     severaCase.TransferMessage = ex.Message;
                 }
-                ((MainForm)ParentForm).UpdateProgress((num = ++num) * 100 / dataGridViewSeveraCases.SelectedRows.Count);
+                ((MainForm)ParentForm).UpdateProgress(++i * 100 / dataGridViewSeveraCases.SelectedRows.Count);
             }
             // Deselection happens only after the transfer loop, since clearing it inside would
             // change SelectedRows while it is being enumerated and counted.
-            foreach (object selectedRow2 in dataGridViewSeveraCases.SelectedRows)
+            foreach (DataGridViewRow row in dataGridViewSeveraCases.SelectedRows)
             {
-                ((DataGridViewRow)selectedRow2).Selected = false;
+                row.Selected = false;
             }
             // The saved date is set even when some rows failed, so the next start shows only
             // projects changed after this run.
@@ -141,8 +141,8 @@ namespace DorvoTix.Controls
         {
             // The checkbox is also bound to this setting, so this handler mainly adds the
             // immediate Save.
-            global::DorvoTix.Properties.Settings.Default.TransferOnlyCaseFromWon = chckTransferOnlyFromWon.Checked;
-            global::DorvoTix.Properties.Settings.Default.Save();
+            Properties.Settings.Default.TransferOnlyCaseFromWon = chckTransferOnlyFromWon.Checked;
+            Properties.Settings.Default.Save();
         }
 
         protected override void Dispose(bool disposing)

@@ -41,7 +41,7 @@ namespace DorvoTix.Dialogs
 
             // Command links take "title\ndescription"; the newline splits the heading from its
             // explanatory text.
-            var Buttons = new[]
+            Buttons = new[]
             {
                 new TaskDialogButton((int)DialogResponse.Update,
                     "Uppdatera\nUppdatera den befintliga artikeln i Visma Administration med nya uppgifter från Visma Severa."),
@@ -50,7 +50,6 @@ namespace DorvoTix.Dialogs
             };
 
             UseCommandLinks = true;
-            this.Buttons = Buttons;
             // Cancel is added beside the two command links, so callers must also handle a
             // cancelled dialog.
             CommonButtons = TaskDialogCommonButtons.Cancel;

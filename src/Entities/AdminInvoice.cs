@@ -22,7 +22,7 @@ namespace DorvoTix.Entities
         /// </summary>
         public bool IsCreditNote
         {
-            get { if (AdminInvoiceTypeAbbr.ToLower() == "k") { return true; } return false; }
+            get { return AdminInvoiceTypeAbbr.ToLower() == "k"; }
         }
 
         public AdminInvoice(AdminTable dbInvoice)
